@@ -1,0 +1,18 @@
+namespace PELDEBEX.ServerCluster.Common
+{
+    using System;
+
+    /// <summary>
+    /// A business entity (client, contact, employee, phone company) with its name.
+    /// </summary>
+    [Serializable]
+    public class EntityItem : EntityBase
+    {
+        public string Name { get; set; }
+
+        public override string ToString()
+        {
+            return EntityType + " " + Name;
+        }
+    }
+}
