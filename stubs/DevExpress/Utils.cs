@@ -22,21 +22,14 @@ namespace DevExpress.Utils
 
     public class AppearanceOptions
     {
-        public bool UseBackColor { get; set; }
-        public bool UseBorderColor { get; set; }
-        public bool UseForeColor { get; set; }
-        public bool UseFont { get; set; }
+        public bool UseBackColor, UseBorderColor, UseForeColor, UseFont;
     }
 
     public class AppearanceObject
     {
-        public AppearanceObject() { Options = new AppearanceOptions(); }
-
-        public Color BackColor { get; set; }
-        public Color BorderColor { get; set; }
-        public Color ForeColor { get; set; }
-        public Font Font { get; set; }
-        public AppearanceOptions Options { get; private set; }
+        public Color BackColor, BorderColor, ForeColor;
+        public Font Font;
+        public readonly AppearanceOptions Options = new AppearanceOptions();
     }
 
     /// <summary>Shows the bar items' hints: the tool strips show them as tool tips.</summary>
@@ -51,9 +44,9 @@ namespace DevExpress.Utils.Drawing
     /// <summary>What a header painter draws: the grid's painting of the header cell.</summary>
     public class ObjectInfoArgs
     {
-        public ObjectInfoArgs(DataGridViewCellPaintingEventArgs paintArgs) { PaintArgs = paintArgs; }
+        public readonly DataGridViewCellPaintingEventArgs PaintArgs;
 
-        public DataGridViewCellPaintingEventArgs PaintArgs { get; private set; }
+        public ObjectInfoArgs(DataGridViewCellPaintingEventArgs paintArgs) { PaintArgs = paintArgs; }
     }
 
     public class ObjectPainter

@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarDockStyle { None, Left, Top, Right, Bottom }
+    public enum BarDockStyle { Top, Bottom, Left, Right }
 
     public enum BarButtonStyle { Default, Check }
 
@@ -25,9 +25,9 @@ namespace DevExpress.XtraBars
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item) { Item = item; }
+        public readonly BarItem Item;
 
-        public BarItem Item { get; private set; }
+        public ItemClickEventArgs(BarItem item) { Item = item; }
     }
 
     /// <summary>One place where an item stands on a bar or a menu.</summary>
@@ -42,9 +42,8 @@ namespace DevExpress.XtraBars
         public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string caption, bool beginGroup, bool mostRecentlyUsed,
                                bool visible, int width, string keyTip, BarItemPaintStyle paintStyle) : this(item, beginGroup) { }
 
-        public BarItem Item { get; private set; }
-
-        public bool BeginGroup { get; private set; }
+        public readonly BarItem Item;
+        public readonly bool BeginGroup;
 
         internal static void Fill(ToolStrip strip, IEnumerable<LinkPersistInfo> links, bool menu)
         {
@@ -67,8 +66,8 @@ namespace DevExpress.XtraBars
 
         public event ItemClickEventHandler ItemClick;
 
-        public int Id { get; set; }
-        public string Name { get; set; }
+        public int Id;
+        public string Name;
         public string Caption { get { return m_caption; } set { m_caption = value; UpdateLinks(); } }
         public string Hint { get { return m_hint; } set { m_hint = value; UpdateLinks(); } }
         public int ImageIndex { get { return m_imageIndex; } set { m_imageIndex = value; UpdateLinks(); } }
@@ -118,7 +117,7 @@ namespace DevExpress.XtraBars
         /// <summary>Occurs when a check button goes down or up.</summary>
         public event ItemClickEventHandler DownChanged;
 
-        public BarButtonStyle ButtonStyle { get; set; }
+        public BarButtonStyle ButtonStyle;
 
         public bool Down
         {
@@ -147,23 +146,16 @@ namespace DevExpress.XtraBars
 
     public class BarOptions
     {
-        public bool DisableClose { get; set; }
-        public bool DisableCustomization { get; set; }
-        public bool RotateWhenVertical { get; set; }
-        public bool UseWholeRow { get; set; }
+        public bool DisableClose, DisableCustomization, RotateWhenVertical, UseWholeRow;
     }
 
     public class Bar
     {
-        public Bar() { LinksPersistInfo = new List<LinkPersistInfo>(); OptionsBar = new BarOptions(); }
-
-        public string BarName { get; set; }
-        public int DockCol { get; set; }
-        public int DockRow { get; set; }
-        public BarDockStyle DockStyle { get; set; }
-        public List<LinkPersistInfo> LinksPersistInfo { get; private set; }
-        public BarOptions OptionsBar { get; private set; }
-        public string Text { get; set; }
+        public string BarName, Text;
+        public int DockCol, DockRow;
+        public BarDockStyle DockStyle;
+        public readonly List<LinkPersistInfo> LinksPersistInfo = new List<LinkPersistInfo>();
+        public readonly BarOptions OptionsBar = new BarOptions();
     }
 
     /// <summary>The edge of the form where bars dock.</summary>
@@ -180,19 +172,15 @@ namespace DevExpress.XtraBars
         public BarManager(IContainer container)
         {
             container.Add(this);
-            Bars = new List<Bar>();
-            DockControls = new List<BarDockControl>();
-            Items = new List<BarItem>();
-            RepositoryItems = new List<RepositoryItem>();
         }
 
-        public List<Bar> Bars { get; private set; }
-        public List<BarDockControl> DockControls { get; private set; }
-        public Control Form { get; set; }
-        public List<BarItem> Items { get; private set; }
-        public int MaxItemId { get; set; }
-        public List<RepositoryItem> RepositoryItems { get; private set; }
-        public ToolTipController ToolTipController { get; set; }
+        public readonly List<Bar> Bars = new List<Bar>();
+        public readonly List<BarDockControl> DockControls = new List<BarDockControl>();
+        public readonly List<BarItem> Items = new List<BarItem>();
+        public readonly List<RepositoryItem> RepositoryItems = new List<RepositoryItem>();
+        public Control Form;
+        public int MaxItemId;
+        public ToolTipController ToolTipController;
 
         public ImageList Images
         {
@@ -258,16 +246,14 @@ namespace DevExpress.XtraBars
         public PopupMenu(IContainer container)
         {
             container.Add(this);
-            LinksPersistInfo = new List<LinkPersistInfo>();
-            Strip = new ContextMenuStrip();
         }
 
-        public List<LinkPersistInfo> LinksPersistInfo { get; private set; }
-        public BarManager Manager { get; set; }
-        public string Name { get; set; }
+        public readonly List<LinkPersistInfo> LinksPersistInfo = new List<LinkPersistInfo>();
+        public BarManager Manager;
+        public string Name;
 
-        /// <summary>Gets the context menu that shows the popup menu.</summary>
-        public ContextMenuStrip Strip { get; private set; }
+        /// <summary>The context menu that shows the popup menu.</summary>
+        public readonly ContextMenuStrip Strip = new ContextMenuStrip();
 
         public void BeginInit()
         {

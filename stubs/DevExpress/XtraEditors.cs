@@ -15,7 +15,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItem : Component, ISupportInitialize
     {
-        public string Name { get; set; }
+        public string Name;
 
         public bool IsLoading { get; private set; }
 
@@ -30,8 +30,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemPictureEdit : RepositoryItem
     {
-        public BorderStyles BorderStyle { get; set; }
-
-        public PictureSizeMode SizeMode { get; set; }
+        public BorderStyles BorderStyle;
+        public PictureSizeMode SizeMode;
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for DevExpress.XtraTreeList (DevExpress is not served here): only the members that the project
 // calls. The tree list is a DataGridView bound, through a BindingSource that keeps the sort, to the DataTable;
-// nodes are its rows, columns its columns (an image column for an Image field). Appearance and Options* are plain property bags; MultiSelect,
-// Editable, ShowIndicator and the Empty, Row and SelectedRow colours take effect when the data is bound.
+// nodes are its rows, columns its columns (an image column for an Image field). Appearance and Options* are
+// plain property bags; MultiSelect, Editable, ShowIndicator and the Empty, Row and SelectedRow colours take
+// effect when the data is bound.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -19,122 +20,87 @@ using DevExpress.XtraTreeList.Nodes;
 
 namespace DevExpress.XtraTreeList
 {
-    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedCell, ShowForFocusedRow, ShowOnlyInEditor }
+    public enum ShowButtonModeEnum { Default, ShowForFocusedCell }
 
     public class TreeListAppearanceCollection
     {
-        public AppearanceObject Empty { get; } = new AppearanceObject();
-        public AppearanceObject EvenRow { get; } = new AppearanceObject();
-        public AppearanceObject FocusedCell { get; } = new AppearanceObject();
-        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject FooterPanel { get; } = new AppearanceObject();
-        public AppearanceObject GroupButton { get; } = new AppearanceObject();
-        public AppearanceObject GroupFooter { get; } = new AppearanceObject();
-        public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
-        public AppearanceObject HorzLine { get; } = new AppearanceObject();
-        public AppearanceObject OddRow { get; } = new AppearanceObject();
-        public AppearanceObject Preview { get; } = new AppearanceObject();
-        public AppearanceObject Row { get; } = new AppearanceObject();
-        public AppearanceObject SelectedRow { get; } = new AppearanceObject();
-        public AppearanceObject TreeLine { get; } = new AppearanceObject();
-        public AppearanceObject VertLine { get; } = new AppearanceObject();
+        public readonly AppearanceObject Empty = new AppearanceObject(), EvenRow = new AppearanceObject(), FocusedCell = new AppearanceObject(), FocusedRow = new AppearanceObject(), FooterPanel = new AppearanceObject(), GroupButton = new AppearanceObject(), GroupFooter = new AppearanceObject(), HideSelectionRow = new AppearanceObject(),
+            HorzLine = new AppearanceObject(), OddRow = new AppearanceObject(), Preview = new AppearanceObject(), Row = new AppearanceObject(), SelectedRow = new AppearanceObject(), TreeLine = new AppearanceObject(), VertLine = new AppearanceObject();
     }
 
     public class TreeListOptionsBehavior
     {
-        public bool AutoMoveRowFocus { get; set; }
-        public bool DragNodes { get; set; }
-        public bool Editable { get; set; } = true;
-        public bool MoveOnEdit { get; set; }
-        public bool ResizeNodes { get; set; }
+        public bool AutoMoveRowFocus, DragNodes, Editable = true, MoveOnEdit, ResizeNodes;
     }
 
     public class TreeListOptionsMenu
     {
-        public bool EnableColumnMenu { get; set; }
-        public bool EnableFooterMenu { get; set; }
+        public bool EnableColumnMenu, EnableFooterMenu;
     }
 
     public class TreeListOptionsSelection
     {
-        public bool EnableAppearanceFocusedCell { get; set; }
-        public bool MultiSelect { get; set; }
+        public bool EnableAppearanceFocusedCell, MultiSelect;
     }
 
     public class TreeListOptionsView
     {
-        public bool AutoCalcPreviewLineCount { get; set; }
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
-        public bool ShowButtons { get; set; }
-        public bool ShowFocusedFrame { get; set; }
-        public bool ShowIndicator { get; set; } = true;
-        public bool ShowPreview { get; set; }
-        public bool ShowRoot { get; set; }
-        public bool ShowVertLines { get; set; }
+        public bool AutoCalcPreviewLineCount, EnableAppearanceEvenRow, EnableAppearanceOddRow, ShowButtons, ShowFocusedFrame, ShowIndicator = true, ShowPreview, ShowRoot, ShowVertLines;
     }
 
     public class TreeListOptionsCustomization
     {
-        public bool AllowFilter { get; set; }
+        public bool AllowFilter;
     }
 
     public class FocusedNodeChangedEventArgs : EventArgs
     {
-        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node) { OldNode = oldNode; Node = node; }
+        public readonly TreeListNode OldNode, Node;
 
-        public TreeListNode OldNode { get; private set; }
-        public TreeListNode Node { get; private set; }
+        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node) { OldNode = oldNode; Node = node; }
     }
 
     public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
 
     public class GetCustomNodeCellStyleEventArgs : EventArgs
     {
+        public readonly TreeListNode Node;
+        public readonly TreeListColumn Column;
+        public readonly AppearanceObject Appearance;
+
         public GetCustomNodeCellStyleEventArgs(TreeListNode node, TreeListColumn column, AppearanceObject appearance)
         {
             Node = node;
             Column = column;
             Appearance = appearance;
         }
-
-        public TreeListNode Node { get; private set; }
-        public TreeListColumn Column { get; private set; }
-        public AppearanceObject Appearance { get; private set; }
     }
 
     public delegate void GetCustomNodeCellStyleEventHandler(object sender, GetCustomNodeCellStyleEventArgs e);
 
     public class CustomDrawColumnHeaderEventArgs : EventArgs
     {
+        public readonly TreeListColumn Column;
+        public readonly Graphics Graphics;
+        public readonly Rectangle CaptionRect;
+        public readonly ObjectInfoArgs ObjectArgs;
+        public readonly ObjectPainter Painter = new ObjectPainter();
+        public bool Handled;
+
         public CustomDrawColumnHeaderEventArgs(TreeListColumn column, DataGridViewCellPaintingEventArgs e)
         {
             Column = column;
             Graphics = e.Graphics;
             CaptionRect = e.CellBounds;
             ObjectArgs = new ObjectInfoArgs(e);
-            Painter = new ObjectPainter();
         }
-
-        public TreeListColumn Column { get; private set; }
-        public Graphics Graphics { get; private set; }
-        public Rectangle CaptionRect { get; private set; }
-        public ObjectInfoArgs ObjectArgs { get; private set; }
-        public ObjectPainter Painter { get; private set; }
-        public bool Handled { get; set; }
     }
 
     public delegate void CustomDrawColumnHeaderEventHandler(object sender, CustomDrawColumnHeaderEventArgs e);
 
-    public class TreeListMultiSelection
+    public class TreeListMultiSelection : List<TreeListNode>
     {
-        private readonly List<TreeListNode> m_nodes;
-
-        internal TreeListMultiSelection(IEnumerable<TreeListNode> nodes) { m_nodes = nodes.ToList(); }
-
-        public int Count { get { return m_nodes.Count; } }
-
-        public TreeListNode this[int index] { get { return m_nodes[index]; } }
+        internal TreeListMultiSelection(IEnumerable<TreeListNode> nodes) : base(nodes) { }
     }
 
     public class TreeList : DataGridView
@@ -144,12 +110,6 @@ namespace DevExpress.XtraTreeList
 
         public TreeList()
         {
-            Appearance = new TreeListAppearanceCollection();
-            OptionsBehavior = new TreeListOptionsBehavior();
-            OptionsMenu = new TreeListOptionsMenu();
-            OptionsSelection = new TreeListOptionsSelection();
-            OptionsView = new TreeListOptionsView();
-            OptionsCustomization = new TreeListOptionsCustomization();
             Columns = new TreeListColumnCollection(this);
             SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             AllowUserToAddRows = false;
@@ -161,13 +121,13 @@ namespace DevExpress.XtraTreeList
         public event GetCustomNodeCellStyleEventHandler NodeCellStyle;
         public event CustomDrawColumnHeaderEventHandler CustomDrawColumnHeader;
 
-        public TreeListAppearanceCollection Appearance { get; private set; }
-        public TreeListOptionsBehavior OptionsBehavior { get; private set; }
-        public TreeListOptionsMenu OptionsMenu { get; private set; }
-        public TreeListOptionsSelection OptionsSelection { get; private set; }
-        public TreeListOptionsView OptionsView { get; private set; }
-        public TreeListOptionsCustomization OptionsCustomization { get; private set; }
-        public ShowButtonModeEnum ShowButtonMode { get; set; }
+        public readonly TreeListAppearanceCollection Appearance = new TreeListAppearanceCollection();
+        public readonly TreeListOptionsBehavior OptionsBehavior = new TreeListOptionsBehavior();
+        public readonly TreeListOptionsMenu OptionsMenu = new TreeListOptionsMenu();
+        public readonly TreeListOptionsSelection OptionsSelection = new TreeListOptionsSelection();
+        public readonly TreeListOptionsView OptionsView = new TreeListOptionsView();
+        public readonly TreeListOptionsCustomization OptionsCustomization = new TreeListOptionsCustomization();
+        public ShowButtonModeEnum ShowButtonMode;
         public new TreeListColumnCollection Columns { get; private set; }
 
         public new BorderStyles BorderStyle
@@ -325,15 +285,7 @@ namespace DevExpress.XtraTreeList.Columns
 {
     public class TreeListOptionsColumn
     {
-        public bool AllowEdit { get; set; }
-        public bool AllowFocus { get; set; }
-        public bool AllowMove { get; set; }
-        public bool AllowMoveToCustomizationForm { get; set; }
-        public bool AllowSize { get; set; }
-        public bool AllowSort { get; set; }
-        public bool FixedWidth { get; set; }
-        public bool ReadOnly { get; set; }
-        public bool ShowInCustomizationForm { get; set; }
+        public bool AllowEdit, AllowFocus, AllowMove, AllowMoveToCustomizationForm, AllowSize, AllowSort, FixedWidth, ReadOnly, ShowInCustomizationForm;
     }
 
     /// <summary>A column: a column of the grid, found by its field name.</summary>
@@ -347,7 +299,6 @@ namespace DevExpress.XtraTreeList.Columns
             m_treeList = treeList;
             m_column = column;
             Format = new FormatInfo(column.DefaultCellStyle);
-            OptionsColumn = new TreeListOptionsColumn();
         }
 
         public string FieldName { get { return m_column.DataPropertyName; } }
@@ -355,13 +306,13 @@ namespace DevExpress.XtraTreeList.Columns
         /// <summary>Gets or sets the width; the columns fill the list in proportion to it, a FixedWidth one keeps it.</summary>
         public int Width { get { return m_column.Width; } set { m_column.FillWeight = value; m_treeList.FillColumns(); } }
         public FormatInfo Format { get; private set; }
-        public RepositoryItem ColumnEdit { get; set; }
-        public TreeListOptionsColumn OptionsColumn { get; private set; }
+        public RepositoryItem ColumnEdit;
+        public readonly TreeListOptionsColumn OptionsColumn = new TreeListOptionsColumn();
 
         /// <summary>Gets or sets the place among the shown columns; -1 hides the column.</summary>
         public int VisibleIndex
         {
-            get { return m_column.Visible ? m_column.DisplayIndex : -1; }
+            get { return m_column.Visible ? m_treeList.GridColumns.Cast<DataGridViewColumn>().Count(c => c.Visible && c.DisplayIndex < m_column.DisplayIndex) : -1; }
             set
             {
                 m_column.Visible = value >= 0;

@@ -11,7 +11,7 @@ namespace PELDEBEX.Client.Language
 
     /// <summary>
     /// The strings of the client in the current language, read from Language/&lt;language&gt;.txt
-    /// (one "key=text" a line) beside the assembly.
+    /// (one "key=text" a line) beside the program.
     /// </summary>
     public static class LanguageService
     {
@@ -50,9 +50,9 @@ namespace PELDEBEX.Client.Language
 
         private static Dictionary<string, string> Read(string language)
         {
-            var folder = Path.GetDirectoryName(typeof(LanguageService).Assembly.Location);
             var strings = new Dictionary<string, string>();
-            foreach (var line in File.ReadAllLines(Path.Combine(folder, "Language", language + ".txt")))
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language", language + ".txt");
+            foreach (var line in File.ReadAllLines(file))
             {
                 var separator = line.IndexOf('=');
                 if (separator > 0)

@@ -207,12 +207,12 @@ namespace PELDEBEX.Library.BaseTreeList
         #region Events
 
         private void ctrlBaseTreeList_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e) {
-            if(AsyncFocusedNodeChanged != null)
+            if(AsyncFocusedNodeChanged != null && IsHandleCreated)
                 BeginInvoke(AsyncFocusedNodeChanged, this, e);
         }
 
         private void ctrlBaseTreeList_SelectionChanged(object sender, EventArgs e) {
-            if(AsyncSelectionChanged != null)
+            if(AsyncSelectionChanged != null && IsHandleCreated)
                 BeginInvoke(AsyncSelectionChanged, this, e);
         }
 

@@ -64,6 +64,8 @@ namespace PELDEBEX.Client.Phone.LogPanel
         protected override void Dispose(bool disposing) {
             if (disposing) {
                 Language.LanguageService.OnLanguageChanged -= LanguageService_OnLanguageChanged;
+                Framework.Events.RemoveSupportedEvent("Main.PreviewPanel.Modules.ctrlPreview",
+                    "Main.PreviewPanel.EventKeys.PreviewPanelCreated", OnPanelCreated);
                 Framework.Events.RemoveSupportedEvent("Phone.LineManager.Modules.LineManager",
                     "Phone.Action.EventKeys.CallUpdated", OnUpdatedCallItem);
                 ModuleInfoCollection.DefaultModule.RemoveSupportedEvent("Phone.Action.EventKeys.CallRegister",
