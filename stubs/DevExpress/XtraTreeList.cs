@@ -252,13 +252,10 @@ namespace DevExpress.XtraTreeList
             e.Handled = args.Handled;
         }
 
-        /// <summary>Enter goes to KeyDown, as on a tree list, instead of moving to the next row.</summary>
-        protected override bool ProcessDialogKey(Keys keyData)
+        /// <summary>Enter only raises KeyDown, as on a tree list, instead of moving to the next row.</summary>
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
         {
-            if (keyData != Keys.Enter)
-                return base.ProcessDialogKey(keyData);
-            OnKeyDown(new KeyEventArgs(keyData));
-            return true;
+            return e.KeyCode == Keys.Enter || base.ProcessDataGridViewKey(e);
         }
 
         internal DataGridViewColumnCollection GridColumns { get { return base.Columns; } }

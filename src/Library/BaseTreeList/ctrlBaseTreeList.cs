@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -98,11 +99,10 @@ namespace PELDEBEX.Library.BaseTreeList
         }
 
         /// <summary>
-        /// Sets the items, after those listed already or in their place.
+        /// Sets the items in place of those listed, or after them and in place of those with their UID.
         /// </summary>
         public void SetArgs(IList<T> args, bool append) {
-            if(!append)
-                m_args.Clear();
+            m_args.RemoveAll(existing => !append || args.Any(item => item.UID == existing.UID));
             m_args.AddRange(args);
             RefreshFilter();
             OnArgsChanged();

@@ -9,10 +9,5 @@ namespace PELDEBEX.ServerCluster.Common
     public class EntityItem : EntityBase
     {
         public string Name { get; set; }
-
-        public override string ToString()
-        {
-            return EntityType + " " + Name;
-        }
     }
 }
