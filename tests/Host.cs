@@ -35,10 +35,12 @@ namespace PELDEBEX.Tests
             Form = Example.Program.CreateMainForm(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample.xml"));
             Server = (StubServer)ServerProvider.Server;
             Client.Global.Global.LoginUserId = Server.Data.Users[user].Id;
-            Form.Show();
-            Pump();
             Log = (ctrlPhoneLineLog)Module("Phone.LogPanel.Modules.ctrlPhoneLineLog");
             List = Field<ctrlBaseTreeList<NewPhoneEventArgs>>("m_lvwList");
+            Form.Show();
+            for (var x = 0; x < 100 && (List.DataSource == null || !Client.Global.Global.IsFinishedLoading); x++)
+                Pump();
+            Pump();
         }
 
         public string Unread { get { return Form.Controls.OfType<FlowLayoutPanel>().Single().Controls[0].Text; } }
