@@ -38,11 +38,10 @@ namespace PELDEBEX.Client.Phone.LogPanel
         /// <returns></returns>
         protected override NewPhoneEventArgs Update(NewPhoneEventArgs args, ItemNew itemNew)
         {
-            /* in this case we have to extent the basegeclass
+            /* in this case we have to extend the base class
              * as we do not hold the item itself as a property
-             * but as a refernce to the item. */
-            ServerCluster.Phone.Phone phone = m_itemDB.Update(args.Phone, itemNew);
-            args.Phone = phone;
+             * but as a reference to the item. */
+            args.Phone = m_itemDB.Update(args.Phone, itemNew);
             return args;
         }
         #endregion

@@ -39,8 +39,8 @@ namespace PELDEBEX.Client.Phone.LogPanel
         /// <returns></returns>
         protected override IList<NewPhoneEventArgs> LoadDB(DateTime fromTimestamp)
         {   
-            IList<PhoneUser> itmes = m_itemDB.ReadAll(Global.LoginUserId, fromTimestamp);
-            return itmes.Select(GetArgs).ToList();
+            IList<PhoneUser> items = m_itemDB.ReadAll(Global.LoginUserId, fromTimestamp);
+            return items.Select(GetArgs).ToList();
         }
 
         /// <summary>
@@ -50,10 +50,9 @@ namespace PELDEBEX.Client.Phone.LogPanel
         /// <returns></returns>
         public NewPhoneEventArgs GetArgs(PhoneUser item)
         {
-            var args = new NewPhoneEventArgs(new Phone(item), item.ItemNewDirection,
-                                               item.ItemNewIsKnown, item.ItemNewIsRead,
-                                               item.RecordingId != Guid.Empty, item.ItemNewTimestamp);
-            return args;
+            return new NewPhoneEventArgs(new Phone(item), item.ItemNewDirection,
+                                         item.ItemNewIsKnown, item.ItemNewIsRead,
+                                         item.RecordingId != Guid.Empty, item.ItemNewTimestamp);
         }        
     }
 }
