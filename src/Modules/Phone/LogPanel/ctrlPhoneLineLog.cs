@@ -409,7 +409,7 @@ namespace PELDEBEX.Client.Phone.LogPanel
         private int m_indexVoicemail;
         private int m_indexIncoming;
         private int m_indexOutgoing;
-        private int m_indexProcessed;
+        private int m_indexKnown;
         private int m_indexUnknown;
         private int m_indexCallIncoming;
         private int m_indexCallIncomingComment;
@@ -450,7 +450,7 @@ namespace PELDEBEX.Client.Phone.LogPanel
             m_mnuIncomingOutgoing.ImageIndex = ControlIconList.Incoming;
             m_indexOutgoing = ControlIconList.Outgoing;
             m_mnuKnownUnknown.ImageIndex = ControlIconList.Known;
-            m_indexProcessed = ControlIconList.Known;
+            m_indexKnown = ControlIconList.Known;
             m_indexUnknown = ControlIconList.Unknown;
             m_indexCallIncoming = ControlIconList.CallIncoming;
             m_indexCallOutgoing = ControlIconList.CallOutgoing;
@@ -842,7 +842,7 @@ namespace PELDEBEX.Client.Phone.LogPanel
                 m_mnuKnownUnknown.ImageIndex = m_indexUnknown;
             } else {
                 m_mnuKnownUnknown.Caption = LanguageService.GetString("Common.Menu.Known");
-                m_mnuKnownUnknown.ImageIndex = m_indexProcessed;
+                m_mnuKnownUnknown.ImageIndex = m_indexKnown;
             }
             RefreshSwitch();
         }
