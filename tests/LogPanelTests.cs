@@ -24,7 +24,7 @@ using Xunit;
 namespace PELDEBEX.Tests
 {
     /// <summary>
-    /// The jobs of the call log panel, driven in the example on the sample data. Anna's calls: incoming known
+    /// What the call log panel does, driven in the example on the sample data. Anna's calls: incoming known
     /// c3 c2 c1 c9 (c3 and c2 unread, c3 commented), incoming unknown c4 (unread), outgoing known c5, outgoing
     /// unknown c6, voicemail known c7 (unread) and unknown c8.
     /// </summary>
